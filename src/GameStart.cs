@@ -30,9 +30,10 @@ public class GameStart : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        // The kill count is static, so it must be reset here or a reloaded scene would resume from
-        // the previous run's total.
+        // The kill count and the run's cash are static, so both must be reset here or a reloaded
+        // scene would resume from the previous run's totals.
         DamageManager.deadEnemies = 0;
+        DeadEnemiesCounter.earnedcash = 0;
         GetComponent<AudioSource>().PlayOneShot(radio);
         iMove.isRunning = false;
         Wave1.SetActive(true);
