@@ -14,7 +14,14 @@ public static class Host {
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
-            Run(line.Trim());
+            try
+            {
+                Run(line.Trim());
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Error: " + (e.InnerException ?? e).Message);
+            }
         }
     }
 
@@ -130,6 +137,18 @@ public static class Host {
         GameObject o = Obj(name, null);
         o.SetActive(false);
         return o;
+    }
+
+    /// <summary>The game-over and win dialogs: kills, headshots and cash texts, Retry and Home.</summary>
+    static GameObject EndDialog(string name, PlayerHealthManager health, out Text kills, out Text headshots, out Text cash)
+    {
+        GameObject dialog = Obj(name, null);
+        Btn("Retry", dialog, health.clickRetryGameOver);
+        Btn("Home", dialog, health.clickHomeGameOver);
+        kills = Label("Kills", dialog);
+        headshots = Label("Headshots", dialog);
+        cash = Label("Cash", dialog);
+        return dialog;
     }
 
     static void BuildMainMenu()
@@ -260,18 +279,8 @@ public static class Host {
         health.scope = Hidden("Scope");
         health.scope.AddComponent<Image>();
 
-        health.GameOverDialogue = Obj("GameOver", null);
-        Btn("Retry", health.GameOverDialogue, health.clickRetryGameOver);
-        Btn("Home", health.GameOverDialogue, health.clickHomeGameOver);
-        health.EKText = Label("Kills", health.GameOverDialogue);
-        health.HeadshotText = Label("Headshots", health.GameOverDialogue);
-        health.EarnedCashText = Label("Cash", health.GameOverDialogue);
-        health.YouWinDialogue = Obj("YouWin", null);
-        Btn("Retry", health.YouWinDialogue, health.clickRetryGameOver);
-        Btn("Home", health.YouWinDialogue, health.clickHomeGameOver);
-        health.WinEKText = Label("Kills", health.YouWinDialogue);
-        health.WinHeadshotText = Label("Headshots", health.YouWinDialogue);
-        health.WinEarnedCashText = Label("Cash", health.YouWinDialogue);
+        health.GameOverDialogue = EndDialog("GameOver", health, out health.EKText, out health.HeadshotText, out health.EarnedCashText);
+        health.YouWinDialogue = EndDialog("YouWin", health, out health.WinEKText, out health.WinHeadshotText, out health.WinEarnedCashText);
         health.adConfirmationdialogue = Obj("AdConfirmation", null);
         Btn("WatchVideo", health.adConfirmationdialogue, health.clickWatchVideo);
         Btn("Cancel", health.adConfirmationdialogue, health.clickCancelAd);
