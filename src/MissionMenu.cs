@@ -56,7 +56,7 @@ public class MissionMenu : MonoBehaviour {
         PauseMenuDialogue.SetActive(false);
         MissionMenuDialogue.SetActive(true);
         isPaused = false;
-        iMove.pause = true;
+        iMove.pause = false;
     }
     public void clickHomeInPauseMenu()
     {

@@ -111,6 +111,7 @@ public class MissionTests
         Assert.Contains("button Resume", Do("wait 1"));
         Assert.Equal(time, Time.time);
         Assert.Contains("button Pause", Do("click Resume"));
+        Assert.False(iMove.pause);
         Assert.True(Time.time > time);
         Do("key Escape");
         Assert.Contains("text Enemies: 0/3", Do("click Retry"));
