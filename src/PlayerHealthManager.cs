@@ -192,9 +192,6 @@ public class PlayerHealthManager : MonoBehaviour {
     /// </summary>
     public void clickBuyHealth()
     {
-        int a = DeadEnemiesCounter.earnedcash;
-        
-
         adConfirmationdialogue.SetActive(true);
         MissionDialogue.SetActive(false);
         Time.timeScale = 0f;
