@@ -87,7 +87,7 @@ public class PlayerHealthManager : MonoBehaviour {
             HealthBar.transform.localScale = new Vector3 (1f,HealthBar.transform.localScale.y,HealthBar.transform.localScale.z);
             DeadEnemiesCounter.earnedcash -= 100;
             StartCoroutine(healthFilled());
-            cur_Health = 100f;
+            cur_Health = max_Health;
             adConfirmationdialogue.SetActive(false);
             MissionDialogue.SetActive(true);
             // Undoes the freeze set when the buy dialogue opened.
